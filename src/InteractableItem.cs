@@ -444,6 +444,12 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
 				print("Cotton"+GameManager.Instance.pimplecount);
 						
 			}
+			if (transform.name == "Cube1" || transform.name == "Cube2"||transform.name == "Cube3" || transform.name == "Cube4"||transform.name == "Cube5"
+				||transform.name == "Cube6" || transform.name == "Cube7"||transform.name == "Cube8") 
+			{
+				other.gameObject.GetComponent<BoxCollider2D> ().enabled = false;
+				GameManager.Instance.cubeCount++;
+			}
         }
 
 		if (transform.name == "Soap"  && isSoap==false &&SoundManager.Instance.oneshot.isPlaying==false) 

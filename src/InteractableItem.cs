@@ -192,9 +192,9 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
 		IEnumerator DisableCucumber()
 	{
 				yield return new WaitForSeconds(1);
-				GameObject.Find("Cucumbers").GetComponent<TransitionMove>().playReverse();
+				GameObject.Find("Cucumbers")?.GetComponent<TransitionMove>().playReverse();
 				yield return new WaitForSeconds(1);
-				GameObject.Find("Cucumbers").gameObject.SetActive(false);
+				GameObject.Find("Cucumbers")?.gameObject.SetActive(false);
 	}
 
         #endregion
@@ -268,7 +268,7 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
 			// running again on the same release.
 			GameManager.Instance.pimplecount = 0;
 		}
-		if (transform.name == "Scissor" ) 
+		if (transform.name == "Scissor" || transform.name == "Scissor2") 
 		{
 			SoapSpaScript.instance.haircutes.gameObject.SetActive (false);
 
@@ -470,11 +470,15 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
     {
         // While the tool overlaps its rub target, each physics step moves the affected layers'
         // alpha by 0.005. Going from 0 to 1 takes about 200 steps of contact.
-        if (other.name == itemToRub.name && actionOnItem == ActionOnItem.DragRubExit && !isRubbing)
+        if (other.name == itemToRub.name && actionOnItem == ActionOnItem.DragRubExit)
         {
-            // The bar fill runs on a timer at the timeToCompleteRubbing interval, separate from
-            // the per-step alpha changes below.
-            InvokeRepeating("StartFillingBar", 0.0f, timeToCompleteRubbing);
+            // The bar fill runs on one timer at the timeToCompleteRubbing interval, started at the
+            // first step of contact, separate from the per-step alpha changes below.
+            if (!isRubbing)
+            {
+                isRubbing = true;
+                InvokeRepeating("StartFillingBar", 0.0f, timeToCompleteRubbing);
+            }
 
 			if (transform.name == "Soap") 
 			{

@@ -60,8 +60,12 @@ public class MakeoverTests
         Probe water = Watch(() => O("Water").activeSelf);
         Probe air = Watch(() => O("Air").activeSelf);
         Probe snips = Watch(() => SpriteOf("Scissor") == "ScissorOpen");
-        Play("drag Touiser 500 500 0.1", "drag WaterShower 500 400", "drag Towel 500 300", "drag Scissor 500 200 0.3", "drag Soap 500 100");
+        Play("drag Touiser 500 500 0.1", "drag WaterShower 500 400", "drag Towel 500 300", "drag Scissor 500 200 0.3", "drag Soap 500 100", "drag Scissor2 500 0 0.3");
         Assert.True(follows.seen && water.seen && air.seen && snips.seen);
+        // Both scissors stop snipping once let go.
+        Probe snipsOn = Watch(() => SpriteOf("Scissor2") == "Scissor2Open");
+        Play("wait 0.5");
+        Assert.False(snipsOn.seen);
         Assert.Equal(start, At("Touiser"));
         Assert.Equal("Touiser", SpriteOf("Touiser"));
         Assert.False(O("Water").activeSelf || O("Air").activeSelf);
@@ -156,7 +160,9 @@ public class MakeoverTests
         Image fill = O("Fill").GetComponent<Image>();
         Play("drag Soap -300 -100 1", "wait 1");
         float paused = fill.fillAmount;
-        Assert.True(O("Bar").activeSelf && paused > 0 && paused < 1);
+        // One tick a step of contact: a second of rubbing fills about a quarter of the bar.
+        Assert.True(O("Bar").activeSelf);
+        Assert.InRange(paused, 0.2f, 0.3f);
         Play("drag Soap -300 -100 0.5");
         Assert.True(fill.fillAmount > paused + 0.05f);
         Play("drag Soap -300 -100 3", "wait 1");
@@ -172,7 +178,7 @@ public class MakeoverTests
     {
         Play("drag Soap -300 -100 1");
         Assert.True(Alpha("Foam") > 0);
-        Play("drag FaceWasher -200 -100 3", "wait 1");
+        Play("drag FaceWasher -200 -100 4.5", "wait 1");
         Assert.True(Alpha("CleanFace") > 0);
         Assert.False(O("Cream3").activeSelf);
         Assert.Equal(new Vector3(300, -400), At("WaterShower"));
@@ -182,14 +188,14 @@ public class MakeoverTests
     [Fact]
     public void TheShowerRinsesThenTheTowelDriesAndTheNextItemsCome()
     {
-        Play("drag WaterShower -100 -100 3", "wait 1");
+        Play("drag WaterShower -100 -100 4.5", "wait 1");
         float wet = Alpha("WetHair");
         Assert.True(Alpha("HairBubble") < 1 && wet > 0);
         Assert.Equal("CleanHair", SpriteOf("Sadlip"));
         Assert.Equal("HappyLip", SpriteOf("Lip"));
         Assert.False(O("WaterShower").activeSelf);
         Assert.Equal(new Vector3(400, -400), At("Towel"));
-        Play("drag Towel -100 -100 3", "wait 1");
+        Play("drag Towel -100 -100 4.5", "wait 1");
         Assert.True(Alpha("WetHair") < wet && O("DriedHair").activeSelf);
         Assert.False(O("Towel").activeSelf);
         Assert.Equal(GameManager.GameState.Story2, Game.currentState);
@@ -199,14 +205,14 @@ public class MakeoverTests
     [Fact]
     public void TheScissorsCutThenTheChosenHairDyeComes()
     {
-        Play("set HairType 3", "drag Scissor 0 -100 2.6", "wait 1");
+        Play("set HairType 3", "drag Scissor 0 -100 4.5", "wait 1");
         Assert.True(Alpha("MainHair") < 1 && Alpha("ShortHair") > 0);
         Assert.Equal(GameManager.GameState.Story2, Game.currentState);
         Assert.Equal(new[] { false, false, false, true, false }, Enumerable.Range(0, 5).Select(i => O("Dye" + i).activeSelf));
         Assert.Equal(new Vector3(-400, -500), At("HairDye"));
         Assert.False(O("HairPlucker").activeSelf);
         // Scissor2 may be dragged again after its bar.
-        Play("drag Scissor2 0 -100 3", "wait 1");
+        Play("drag Scissor2 0 -100 4.5", "wait 1");
         Probe follows = Watch(() => At("Scissor2").x == 500);
         Play("drag Scissor2 500 500");
         Assert.True(follows.seen);
@@ -215,7 +221,7 @@ public class MakeoverTests
     [Fact]
     public void AHairTypeOutsideTheFiveLeavesTheDyeColoursAsTheyWere()
     {
-        Play("set HairType 5", "drag Scissor 0 -100 2.6", "wait 1");
+        Play("set HairType 5", "drag Scissor 0 -100 4.5", "wait 1");
         Assert.Equal(GameManager.GameState.Story2, Game.currentState);
         Assert.All(Enumerable.Range(0, 5), i => Assert.False(O("Dye" + i).activeSelf));
     }
@@ -223,7 +229,7 @@ public class MakeoverTests
     [Fact]
     public void ThePaintBrushDyesTheHairThenLeaves()
     {
-        Play("drag PaintBrush 100 -100 3", "wait 1");
+        Play("drag PaintBrush 100 -100 4.5", "wait 1");
         Assert.False(O("HairColour").activeSelf);
         Assert.True(O("DyedHair").activeSelf);
         Assert.Equal(1, Alpha("DyedHair"));
@@ -234,14 +240,15 @@ public class MakeoverTests
     [Fact]
     public void TheMaskGoesOnThenTheMaskTowelWipesItOffAndTheNextButtonShows()
     {
-        Play("drag MaskBrush 200 -100 3", "wait 1");
+        Play("drag MaskBrush 200 -100 4.5", "wait 1");
         float mask = Alpha("Mask");
         Assert.True(mask > 0);
         Assert.False(O("Maskmain").activeSelf);
         Assert.Equal(-400, At("CircleMarkmain").x);
         float pickedUp = UnityEngine.Time.time;
         Probe hidden = Watch(() => !O("Cucumbers").activeSelf);
-        Play("drag MaskTowel 200 -100 3", "wait 1");
+        // Picked up again after the cucumbers are gone, the towel goes on wiping.
+        Play("drag MaskTowel 200 -100 2.5", "drag MaskTowel 200 -100 2", "wait 1");
         Assert.InRange(hidden.at - pickedUp, 1.9, 2.1);
         Assert.True(Alpha("Mask") < mask);
         Assert.False(O("MaskTowel").activeSelf);
@@ -261,7 +268,7 @@ public class MakeoverTests
     [Fact]
     public void CubesOutsideSoapModeShowNoNextButton()
     {
-        Play("drag Scissor 0 -100 2.6", "wait 1", "drag Cube1 0 0", "drag Cube2 100 0");
+        Play("drag Scissor 0 -100 4.5", "wait 1", "drag Cube1 0 0", "drag Cube2 100 0");
         Assert.Equal(GameManager.GameState.Story2, Game.currentState);
         Assert.Equal(2, Game.cubeCount);
         Assert.False(O("NextButton").activeSelf);

@@ -348,7 +348,6 @@ public class InteractableItem : MonoBehaviour, IDragHandler, IBeginDragHandler, 
 
         if (actionOnItem != ActionOnItem.DragSubMenuAppear)
         {
-            Vector3 end = GetComponent<RectTransform>().localPosition;
             // The tool always returns to its start position, so reaching a target only counts
             // through the trigger callbacks while it is being dragged.
             GetComponent<RectTransform>().localPosition = startPosition;

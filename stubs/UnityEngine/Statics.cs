@@ -26,7 +26,7 @@ namespace UnityEngine
     {
         public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
         {
-            localPoint = (Vector3)screenPoint - rect.position;
+            localPoint = screenPoint - rect.position;
             return true;
         }
     }

@@ -186,22 +186,22 @@ public static class Makeover
     /// <summary>Runs one command line and returns what it prints.</summary>
     public static string Run(string line)
     {
-        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string command = w.Length == 0 ? "" : w[0];
-        if (command == "drag" && (w.Length == 4 || w.Length == 5)) return Drag(w);
-        if (command == "click" && w.Length == 2) return Click(w[1]);
-        if (command == "wait" && w.Length == 2 && Number(w[1]) is float seconds) { Frames(seconds, null); return Status(); }
-        if (command == "set" && w.Length == 3 && int.TryParse(w[2], out int n)) { PlayerPrefs.SetInt(w[1], n); return Status(); }
-        if (command == "show" && w.Length <= 2) return Show(w.Length == 2 ? w[1] : null);
+        string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        string command = words.Length == 0 ? "" : words[0];
+        if (command == "drag" && (words.Length == 4 || words.Length == 5)) return Drag(words);
+        if (command == "click" && words.Length == 2) return Click(words[1]);
+        if (command == "wait" && words.Length == 2 && Number(words[1]) is float seconds) { Frames(seconds, null); return Status(); }
+        if (command == "set" && words.Length == 3 && int.TryParse(words[2], out int n)) { PlayerPrefs.SetInt(words[1], n); return Status(); }
+        if (command == "show" && words.Length <= 2) return Show(words.Length == 2 ? words[1] : null);
         return "unknown command: " + line + " (drag TOOL X Y [SECONDS], click NAME, wait SECONDS, set KEY N, show [NAME])";
     }
 
-    private static string Drag(string[] w)
+    private static string Drag(string[] words)
     {
-        InteractableItem item = Find(w[1])?.GetComponent<InteractableItem>();
-        if (item == null) return "no tool named " + w[1];
-        if (!(Number(w[2]) is float x && Number(w[3]) is float y && (w.Length == 4 ? Time.deltaTime : Number(w[4])) is float seconds))
-            return "drag " + w[1] + ": X, Y and SECONDS are numbers";
+        InteractableItem item = Find(words[1])?.GetComponent<InteractableItem>();
+        if (item == null) return "no tool named " + words[1];
+        if (!(Number(words[2]) is float x && Number(words[3]) is float y && (words.Length == 4 ? Time.deltaTime : Number(words[4])) is float seconds))
+            return "drag " + words[1] + ": X, Y and SECONDS are numbers";
         PointerEventData pointer = new PointerEventData();
         if (Live(item)) item.OnBeginDrag(pointer);
         Input.mousePosition = new Vector3(x, y);

@@ -31,10 +31,10 @@ public class MakeoverTests
         for (int i = 0; i < count; i++) Play($"drag {tool} {x + 100 * i} {y}");
     }
 
-    private static GameObject O(string name) => Makeover.Find(name);
-    private static Vector3 At(string name) => O(name).transform.position;
-    private static float Alpha(string name) => O(name).GetComponent<Image>().color.a;
-    private static string SpriteOf(string name) => O(name).GetComponent<Image>().sprite.name;
+    private static GameObject Find(string name) => Makeover.Find(name);
+    private static Vector3 At(string name) => Find(name).transform.position;
+    private static float Alpha(string name) => Find(name).GetComponent<Image>().color.a;
+    private static string SpriteOf(string name) => Find(name).GetComponent<Image>().sprite.name;
 
     // Looks at the screen every frame, as the player sees it while a command runs.
     private class Probe : MonoBehaviour
@@ -57,8 +57,8 @@ public class MakeoverTests
     {
         Vector3 start = At("Touiser");
         Probe follows = Watch(() => At("Touiser").x == 500 && SpriteOf("Touiser") == "TouiserDrag");
-        Probe water = Watch(() => O("Water").activeSelf);
-        Probe air = Watch(() => O("Air").activeSelf);
+        Probe water = Watch(() => Find("Water").activeSelf);
+        Probe air = Watch(() => Find("Air").activeSelf);
         Probe snips = Watch(() => SpriteOf("Scissor") == "ScissorOpen");
         Play("drag Touiser 500 500 0.1", "drag WaterShower 500 400", "drag Towel 500 300", "drag Scissor 500 200 0.3", "drag Soap 500 100", "drag Scissor2 500 0 0.3");
         Assert.True(follows.seen && water.seen && air.seen && snips.seen);
@@ -68,8 +68,8 @@ public class MakeoverTests
         Assert.False(snipsOn.seen);
         Assert.Equal(start, At("Touiser"));
         Assert.Equal("Touiser", SpriteOf("Touiser"));
-        Assert.False(O("Water").activeSelf || O("Air").activeSelf);
-        Assert.False(O("Soap").GetComponent<iTween>().enabled);
+        Assert.False(Find("Water").activeSelf || Find("Air").activeSelf);
+        Assert.False(Find("Soap").GetComponent<iTween>().enabled);
     }
 
     [Fact]
@@ -90,9 +90,9 @@ public class MakeoverTests
     public void ASubmenuItemWorksOnceAndNeverDrags()
     {
         Play("click Item1", "click Item2", "drag Item1 500 500", "drag Item2 500 500");
-        Assert.False(O("Item1").GetComponent<Button>().interactable || O("Item1").GetComponent<InteractableItem>().enabled);
+        Assert.False(Find("Item1").GetComponent<Button>().interactable || Find("Item1").GetComponent<InteractableItem>().enabled);
         // An item without a holder stays on.
-        Assert.True(O("Item2").GetComponent<Button>().interactable && O("Item2").GetComponent<InteractableItem>().enabled);
+        Assert.True(Find("Item2").GetComponent<Button>().interactable && Find("Item2").GetComponent<InteractableItem>().enabled);
         Assert.Equal(new Vector3(0, -450), At("Item1"));
         Assert.Equal(new Vector3(100, -450), At("Item2"));
     }
@@ -106,7 +106,7 @@ public class MakeoverTests
         Assert.Equal(1000, At("Cottonmain").x);
         Play("drag Touiser 200 200", "wait 1");
         Assert.Equal(-400, At("Cottonmain").x);
-        Assert.False(O("Touizermain").activeSelf);
+        Assert.False(Find("Touizermain").activeSelf);
         Assert.All(Makeover.Named("Pimple"), p => Assert.True(p.GetComponent<Image>().sprite.name == "Splash" && p.GetComponent<BoxCollider2D>().enabled));
     }
 
@@ -118,7 +118,7 @@ public class MakeoverTests
         Play("wait 1");
         Assert.Equal(5, Game.splashcount);
         Assert.All(Makeover.Named("Pimple"), p => Assert.False(p.activeSelf));
-        Assert.False(O("Cottonmain").activeSelf);
+        Assert.False(Find("Cottonmain").activeSelf);
         Assert.Equal(-400, At("DarkRemovermain").x);
     }
 
@@ -150,23 +150,23 @@ public class MakeoverTests
         Play("drag Blush -100 0");
         Assert.Equal("Blush0", SpriteOf("RightCheek"));
         Play("set Blush 2", "drag Blush -200 0", "drag Blush -100 0");
-        Assert.True(O("LeftCheek").GetComponent<Image>().enabled && O("RightCheek").GetComponent<Image>().enabled);
+        Assert.True(Find("LeftCheek").GetComponent<Image>().enabled && Find("RightCheek").GetComponent<Image>().enabled);
         Assert.Equal("Blush2", SpriteOf("RightCheek"));
     }
 
     [Fact]
     public void RubbingFillsTheBarOnTheTargetAndAFullBarMarksTheToolUsed()
     {
-        Image fill = O("Fill").GetComponent<Image>();
+        Image fill = Find("Fill").GetComponent<Image>();
         Play("drag Soap -300 -100 1", "wait 1");
         float paused = fill.fillAmount;
         // One tick a step of contact: a second of rubbing fills about a quarter of the bar.
-        Assert.True(O("Bar").activeSelf);
+        Assert.True(Find("Bar").activeSelf);
         Assert.InRange(paused, 0.2f, 0.3f);
         Play("drag Soap -300 -100 0.5");
         Assert.True(fill.fillAmount > paused + 0.05f);
         Play("drag Soap -300 -100 3", "wait 1");
-        Assert.False(O("Bar").activeSelf);
+        Assert.False(Find("Bar").activeSelf);
         Assert.Equal(0, fill.fillAmount);
         Probe moved = Watch(() => At("Soap").x == 500);
         Play("drag Soap 500 500");
@@ -180,9 +180,9 @@ public class MakeoverTests
         Assert.True(Alpha("Foam") > 0);
         Play("drag FaceWasher -200 -100 4.5", "wait 1");
         Assert.True(Alpha("CleanFace") > 0);
-        Assert.False(O("Cream3").activeSelf);
+        Assert.False(Find("Cream3").activeSelf);
         Assert.Equal(new Vector3(300, -400), At("WaterShower"));
-        Assert.True(O("Particles").activeSelf);
+        Assert.True(Find("Particles").activeSelf);
     }
 
     [Fact]
@@ -193,11 +193,11 @@ public class MakeoverTests
         Assert.True(Alpha("HairBubble") < 1 && wet > 0);
         Assert.Equal("CleanHair", SpriteOf("Sadlip"));
         Assert.Equal("HappyLip", SpriteOf("Lip"));
-        Assert.False(O("WaterShower").activeSelf);
+        Assert.False(Find("WaterShower").activeSelf);
         Assert.Equal(new Vector3(400, -400), At("Towel"));
         Play("drag Towel -100 -100 4.5", "wait 1");
-        Assert.True(Alpha("WetHair") < wet && O("DriedHair").activeSelf);
-        Assert.False(O("Towel").activeSelf);
+        Assert.True(Alpha("WetHair") < wet && Find("DriedHair").activeSelf);
+        Assert.False(Find("Towel").activeSelf);
         Assert.Equal(GameManager.GameState.Story2, Game.currentState);
         Assert.Equal(new Vector3(0, -500), At("NextItems"));
     }
@@ -208,9 +208,9 @@ public class MakeoverTests
         Play("set HairType 3", "drag Scissor 0 -100 4.5", "wait 1");
         Assert.True(Alpha("MainHair") < 1 && Alpha("ShortHair") > 0);
         Assert.Equal(GameManager.GameState.Story2, Game.currentState);
-        Assert.Equal(new[] { false, false, false, true, false }, Enumerable.Range(0, 5).Select(i => O("Dye" + i).activeSelf));
+        Assert.Equal(new[] { false, false, false, true, false }, Enumerable.Range(0, 5).Select(i => Find("Dye" + i).activeSelf));
         Assert.Equal(new Vector3(-400, -500), At("HairDye"));
-        Assert.False(O("HairPlucker").activeSelf);
+        Assert.False(Find("HairPlucker").activeSelf);
         // Scissor2 may be dragged again after its bar.
         Play("drag Scissor2 0 -100 4.5", "wait 1");
         Probe follows = Watch(() => At("Scissor2").x == 500);
@@ -223,18 +223,18 @@ public class MakeoverTests
     {
         Play("set HairType 5", "drag Scissor 0 -100 4.5", "wait 1");
         Assert.Equal(GameManager.GameState.Story2, Game.currentState);
-        Assert.All(Enumerable.Range(0, 5), i => Assert.False(O("Dye" + i).activeSelf));
+        Assert.All(Enumerable.Range(0, 5), i => Assert.False(Find("Dye" + i).activeSelf));
     }
 
     [Fact]
     public void ThePaintBrushDyesTheHairThenLeaves()
     {
         Play("drag PaintBrush 100 -100 4.5", "wait 1");
-        Assert.False(O("HairColour").activeSelf);
-        Assert.True(O("DyedHair").activeSelf);
+        Assert.False(Find("HairColour").activeSelf);
+        Assert.True(Find("DyedHair").activeSelf);
         Assert.Equal(1, Alpha("DyedHair"));
-        Assert.False(O("PaintBrush").activeSelf);
-        Assert.False(O("PaintBrush").GetComponent<InteractableItem>().isItemInstantiated);
+        Assert.False(Find("PaintBrush").activeSelf);
+        Assert.False(Find("PaintBrush").GetComponent<InteractableItem>().isItemInstantiated);
     }
 
     [Fact]
@@ -243,26 +243,26 @@ public class MakeoverTests
         Play("drag MaskBrush 200 -100 4.5", "wait 1");
         float mask = Alpha("Mask");
         Assert.True(mask > 0);
-        Assert.False(O("Maskmain").activeSelf);
+        Assert.False(Find("Maskmain").activeSelf);
         Assert.Equal(-400, At("CircleMarkmain").x);
         float pickedUp = UnityEngine.Time.time;
-        Probe hidden = Watch(() => !O("Cucumbers").activeSelf);
+        Probe hidden = Watch(() => !Find("Cucumbers").activeSelf);
         // Picked up again after the cucumbers are gone, the towel goes on wiping.
         Play("drag MaskTowel 200 -100 2.5", "drag MaskTowel 200 -100 2", "wait 1");
         Assert.InRange(hidden.at - pickedUp, 1.9, 2.1);
         Assert.True(Alpha("Mask") < mask);
-        Assert.False(O("MaskTowel").activeSelf);
-        Assert.True(O("NextButton").activeSelf);
+        Assert.False(Find("MaskTowel").activeSelf);
+        Assert.True(Find("NextButton").activeSelf);
     }
 
     [Fact]
     public void TwoCubesPlacedShowTheNextButton()
     {
         Play("drag Cube1 0 0");
-        Assert.False(O("NextButton").activeSelf);
+        Assert.False(Find("NextButton").activeSelf);
         Play("drag Cube2 100 0");
         Assert.Equal(2, Game.cubeCount);
-        Assert.True(O("NextButton").activeSelf);
+        Assert.True(Find("NextButton").activeSelf);
     }
 
     [Fact]
@@ -271,6 +271,6 @@ public class MakeoverTests
         Play("drag Scissor 0 -100 4.5", "wait 1", "drag Cube1 0 0", "drag Cube2 100 0");
         Assert.Equal(GameManager.GameState.Story2, Game.currentState);
         Assert.Equal(2, Game.cubeCount);
-        Assert.False(O("NextButton").activeSelf);
+        Assert.False(Find("NextButton").activeSelf);
     }
 }

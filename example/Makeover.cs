@@ -152,7 +152,7 @@ public static class Makeover
         item.actionOnItem = action;
         item.itemDropBase = item.itemToRub = target;
         item.barFiller = bar;
-        item.timeToCompleteRubbing = 0.02f;
+        item.timeToCompleteRubbing = Time.deltaTime;
         item.orignalSprite = item.GetComponent<Image>().sprite;
         item.dragSprite = new Sprite(name + "Drag");
         return item;
